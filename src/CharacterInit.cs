@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CharacterInit : MonoBehaviour
+{
+    void OnEnable()
+    {
+        this.transform.GetChild(PlayerPrefs.GetInt("CharacterSelect")).gameObject.SetActive(true);
+
+    }
+}

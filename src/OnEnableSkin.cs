@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class OnEnableSkin : MonoBehaviour
+{
+    public GameObject SkinPanel;
+    void OnEnable()
+    {
+        SkinPanel.SetActive(true);
+    }
+}
