@@ -126,6 +126,6 @@ public class GamePlayManager : MonoBehaviour
     }
 
     public void ButtonShowChapin() {
-
+        AndroidTool.single.InsertFunc();
     }
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Android_AD;
 
 public class Strategy : MonoBehaviour
 {
@@ -104,5 +105,6 @@ public class Strategy : MonoBehaviour
     
     public void ButtonShowChapin()
     {
+        AndroidTool.single.InsertFunc();
     }
 }
