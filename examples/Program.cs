@@ -78,7 +78,7 @@ public static class Program
         UnityEngine.Object o => o.name,
         string s => s,
         Array a => "[" + string.Join(", ", a.Cast<object>().Select(Text)) + "]",
-        _ when value.GetType().IsSerializable && !value.GetType().IsPrimitive =>
+        _ when value.GetType().IsDefined(typeof(SerializableAttribute), false) && !value.GetType().IsPrimitive =>
             "{" + string.Join(", ", value.GetType().GetFields().Select(f => f.Name + " " + Text(f.GetValue(value)))) + "}",
         _ => value.ToString(),
     };
