@@ -206,10 +206,10 @@ else
     /// Shows only the chosen character. The select button appears if the item is owned, otherwise
     /// the purchase button.
     /// </summary>
-    public void SelectItem(int i, Image xx)
+    public void SelectItem(int i, Image image)
     {
 
-        selected = xx;
+        selected = image;
         itemSelected = i;
         
         for (int j = 0; j <items.Length; j++)
@@ -230,7 +230,6 @@ else
             selelectButton.SetActive(false);
             purshaseButton.SetActive(true);
         }
-        return;
 
 
     }
