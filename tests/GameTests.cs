@@ -11,9 +11,9 @@ using Xunit;
 
 // Each test plays the example host's scenes through its commands; the engine's state is static,
 // so they run one at a time.
-public class JobTests
+public class GameTests
 {
-    static JobTests() => Scenes.Register();
+    static GameTests() => Scenes.Register();
 
     // Brings the scene in with its first frame, from cleared prefs unless a later start is meant.
     static void Open(string scene, bool clear = true)
