@@ -71,7 +71,8 @@ public class GamePlayManager : MonoBehaviour
             input.SetActive(false);
             finishPanel.SetActive(true);
             Debug.Log("GameOver");
-            GetCoins();
+            // Pays only the first time; a later death finds isFineshed set.
+            if(!isFineshed) GetCoins();
             isFineshed = true;
             print("死亡");
         }
