@@ -176,7 +176,8 @@ else
         public void Video()
 	{
         // Keys use 1-based numbering. For example, index 2 writes Character_3 and SM_Chr_Attach_3.
-        // The owned flag under the item name is not written here.
+        // The owned flag under the item name is written as well.
+        PlayerPrefs.SetInt(items[itemSelected].name, 1);
         PlayerPrefs.SetInt("Character_"+(itemSelected + 1), 1);
         PlayerPrefs.SetInt("SM_Chr_Attach_" + (itemSelected + 1), 1);
         PanelReward.SetActive(true);
