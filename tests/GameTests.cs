@@ -176,7 +176,9 @@ public class GameTests
         Assert.Equal(0, Pref("Character_1selected"));
         Run("send Shop towBtn");
         Assert.False(Active("PurchaseButton") || Active("SelectItemButton"));
+        Get<ItemsShop>("Shop").items[2].name = "Helmet_3";
         Run("send Shop Video");
+        Assert.Equal(1, Pref("Helmet_3"));
         Assert.Equal(1, Pref("Character_3"));
         Assert.Equal(1, Pref("SM_Chr_Attach_3"));
         Assert.False(Active("ShopSlot2Price"));
@@ -328,6 +330,9 @@ public class GameTests
         Assert.False(Active("Input"));
         Assert.Equal("20", Label("MatchCoins"));
         Assert.Equal("200", Label("MatchScore"));
+        Assert.Equal(10019, Pref("coins"));
+        Assert.Equal(10199, Pref("score"));
+        Run("send GamePlayManager addKilled");
         Assert.Equal(10019, Pref("coins"));
         Assert.Equal(10199, Pref("score"));
     }
