@@ -40,7 +40,7 @@ public class scaneManager : MonoBehaviour
     void Update()
     {
         // The F key repeats Parachut's steps directly.
-        if(Input.GetKeyDown(KeyCode.F))
+        if(Input.GetKeyDown(KeyCode.F) && !isfly)
         {
             Destroy(camera);
             input.SetActive(true);
@@ -103,7 +103,7 @@ public class scaneManager : MonoBehaviour
 
     /// <summary>
     /// Destroys the plane camera and enables input. isfly stops the button, the auto-jump and the P
-    /// key.
+    /// and F keys.
     /// </summary>
     public void Parachut()
 	{
